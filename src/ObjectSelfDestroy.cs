@@ -1,0 +1,19 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Destroys its object 3 seconds after Start.
+/// </summary>
+public class ObjectSelfDestroy : MonoBehaviour
+{
+    private void Start() {
+        StartCoroutine(aw());
+    }
+
+    IEnumerator aw(){
+        yield return new WaitForSeconds(3f);
+        Destroy(this.gameObject);
+        Debug.Log("sad");
+    }
+}

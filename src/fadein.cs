@@ -1,0 +1,26 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.SceneManagement;
+
+public class fadein : MonoBehaviour
+{   
+    /// <summary>
+    /// Hides the menu and shows it after 2 seconds.
+    /// </summary>
+    public GameObject menu;
+    void Start(){
+        menu.active = false;
+        StartCoroutine(menue());
+    }
+
+    void Update(){
+
+    }
+
+    IEnumerator menue(){
+        yield return new WaitForSeconds(2);
+        menu.active = true;
+    }
+}

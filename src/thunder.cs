@@ -1,0 +1,86 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Flashes the lights in sequence, then waits and repeats. thunderLightning must be at least as
+/// long as thunderLight.
+/// </summary>
+public class thunder : MonoBehaviour {
+    public GameObject[] thunderLight;
+    public bool[] thunderLightning;
+    private bool isLightning = true;
+    public float timeDelay;
+    private float firstimeDelay;
+    private int x;
+    // Use this for initialization
+    void Start () {
+        firstimeDelay = timeDelay;
+        for (int i = 0; i < thunderLight.Length; i++)
+        {
+            thunderLight[i].active = false;
+        }
+    }
+	
+	// Update is called once per frame
+	void Update () {
+        if (isLightning)
+        {
+            timeDelay -= Time.deltaTime;
+            for (int i =0;i < thunderLight.Length;i++)
+            {
+                
+                // Light i turns on 0.3 s after light i - 1. For example, with timeDelay 5, light 3
+                // fires when 4.1 s remain.
+                if(timeDelay <= firstimeDelay - i*0.3 && thunderLightning[i])
+                {
+                    x = i;
+                    thunderLight[i].active = true;
+                    thunderLightning[i] = false;
+                    StartCoroutine(timeDisactive());
+                }
+                // Index 9 ends the sequence, so the cycle only restarts when there are at least
+                // ten lights.
+                if(i == 9&& timeDelay <= firstimeDelay - i*0.3)
+                {
+                    x = i;
+                    thunderLightning[i] = false;
+                    isLightning = !isLightning;
+                    StartCoroutine(timecount());
+                }
+                
+            }
+        }
+        
+	}
+    /// <summary>
+    /// Turns off the last light after 0.8 s, waits another full timeDelay, then rearms every light.
+    /// </summary>
+    IEnumerator timecount()
+    {
+        yield return new WaitForSeconds(0.8f);
+        if(thunderLightning[x] == false)
+        {
+            thunderLight[x].active = false;
+        }
+        yield return new WaitForSeconds(firstimeDelay);
+        isLightning = !isLightning;
+        timeDelay = firstimeDelay;
+
+        for (int i = 0; i < thunderLight.Length; i++)
+        {
+            thunderLightning[i] = true;
+        }
+    }
+    /// <summary>
+    /// x is shared, so this turns off whichever light was most recently recorded, not necessarily
+    /// the one that started it.
+    /// </summary>
+    IEnumerator timeDisactive()
+    {
+        
+        yield return new WaitForSeconds(0.2f);
+        thunderLight[x].active = false;
+
+    }
+}
