@@ -154,18 +154,34 @@ public class Stage
     // The ground, a wall to slide on, an orc, a box, a spike and a health potion.
     public void BuildLevel()
     {
+        BuildGround();
+        BuildWall();
+        BuildOrc();
+        BuildBox();
+        BuildSpike();
+        BuildPotion();
+    }
+
+    public void BuildGround()
+    {
         Ground = Make("Ground", null, 0f, -1f);
         Ground.tag = "ground";
         Ground.layer = GroundLayer;
         Solid(Ground, 100f, 1f, false);
+    }
 
+    public void BuildWall()
+    {
         Wall = Make("Wall", null, -10f, 2f);
         Wall.layer = WallLayer;
         Solid(Wall, 1f, 6f, false);
         breakable wallHealth = Wall.AddComponent<breakable>();
         wallHealth.health = 30;
         wallHealth.sound = Wall.AddComponent<AudioSource>();
+    }
 
+    public void BuildOrc()
+    {
         GameObject blood = Prefab("Blood");
         blood.AddComponent<bloodCountDown>();
         GameObject drop = MakePotion("Potion");
@@ -199,7 +215,10 @@ public class Stage
         orc.randlenght = 15f;
         orc.potion = drop;
         orc.blood = blood;
+    }
 
+    public void BuildBox()
+    {
         Box = Make("Box", null, -3f, 0f);
         Box.tag = "box";
         Box.AddComponent<Rigidbody2D>();
@@ -207,13 +226,19 @@ public class Stage
         Solid(Box, 1.6f, 1.6f, true);
         Box.AddComponent<Box>().boxsound = Make("BoxSound", Box, 0f, 0f);
         Box.GetComponent<Box>().boxsound.AddComponent<AudioSource>();
+    }
 
+    public void BuildSpike()
+    {
         Spike = Make("Spike", null, -6f, 0f);
         Solid(Spike, 1f, 0.5f, true);
         spike hurt = Spike.AddComponent<spike>();
         hurt.ph = Health;
         hurt.damage = 20;
+    }
 
+    public void BuildPotion()
+    {
         Potion = MakePotion("Potion");
         Potion.transform.position = new Vector3(-8f, 0f, 0f);
     }

@@ -138,7 +138,6 @@ public class movement : MonoBehaviour
         {
             isGrounded = Physics2D.OverlapCircle(groundCheck.position, checkRadius, whatIsGround);
             isThatWall = Physics2D.OverlapCircle(WallCheck.position, WeckRadius, whatIsWall);
-            Climbing();
             moveInput = Input.GetAxis("Horizontal");
 
             // เช็คเดิน
@@ -183,6 +182,7 @@ public class movement : MonoBehaviour
             {
                 rb.velocity = new Vector2(0, rb.velocity.y);
             }
+            Climbing();
 
             //ถ้า true จะ flip
             if (facingright == false && moveInput > 0)
@@ -575,9 +575,6 @@ public class movement : MonoBehaviour
         {
             wallsToDamage[i].GetComponent<breakable>().Takedamage(damage);
             Vector3 punchPos = new Vector3 (transform.position.x, transform.position.y, transform.position.z - 1);
-            // This indexes enemiesToDamage with the wall loop index, so the wall loop relies on
-            // there being at least as many enemies hit as walls.
-            enemiesToDamage[i].transform.position = punchPos;
             Instantiate(Punch, punchPos, Quaternion.identity);
         }
     }
