@@ -3,25 +3,6 @@ using Xunit;
 
 public class PlayerTests : World
 {
-    Stage stage;
-    Rigidbody2D body;
-    Animator anim;
-
-    Stage Rig(params System.Action<Stage>[] parts)
-    {
-        stage = new Stage();
-        stage.BuildRig();
-        stage.BuildGround();
-        foreach (System.Action<Stage> part in parts)
-        {
-            part(stage);
-        }
-        body = stage.Player.GetComponent<Rigidbody2D>();
-        anim = stage.Player.GetComponent<Animator>();
-        Engine.Run(0.04f);
-        return stage;
-    }
-
     float X => stage.Player.transform.position.x;
     int Stamina => stage.Health.currentStamina;
 

@@ -18,6 +18,26 @@ public abstract class World
         pause.GameIsPause = false;
     }
 
+    protected Stage stage;
+    protected Rigidbody2D body;
+    protected Animator anim;
+
+    // The player rig on the ground, with the level's parts asked for, after its first frames.
+    protected Stage Rig(params System.Action<Stage>[] parts)
+    {
+        stage = new Stage();
+        stage.BuildRig();
+        stage.BuildGround();
+        foreach (System.Action<Stage> part in parts)
+        {
+            part(stage);
+        }
+        body = stage.Player.GetComponent<Rigidbody2D>();
+        anim = stage.Player.GetComponent<Animator>();
+        Engine.Run(0.04f);
+        return stage;
+    }
+
     protected static void Play(params string[] steps)
     {
         foreach (string step in steps)
