@@ -90,14 +90,16 @@ namespace UnityEngine
             return o is GameObject go ? go.transform : ((Component)o).transform;
         }
 
-        // Copies the original's whole GameObject: children, tag, layer, active state and every
-        // component with its field values (a readonly field keeps the copy's own). References into
-        // the copied hierarchy are pointed at the copies; references outside it are kept.
+        // Copies the original's whole GameObject, named "<name>(Clone)": children, tag, layer,
+        // active state and every component with its field values (a readonly field keeps the
+        // copy's own). References into the copied hierarchy are pointed at the copies; references
+        // outside it are kept.
         static T Clone<T>(T original, Transform parent, bool worldPositionStays) where T : Object
         {
             GameObject source = TransformOf(original).gameObject;
             var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             GameObject copy = CopyTree(source, map);
+            copy.name = source.name + "(Clone)";
             foreach (KeyValuePair<Object, Object> pair in map)
             {
                 if (pair.Key is Component from && !(from is Transform))

@@ -46,14 +46,14 @@ public class EnemyTests : World
         hits.TakeDamage(10);
         Engine.Step();
         Assert.True(foe == null);
-        Assert.NotNull(GameObject.Find("Blood"));
-        Assert.NotNull(GameObject.Find("Item"));
+        Assert.NotNull(GameObject.Find("Blood(Clone)"));
+        Assert.NotNull(GameObject.Find("Item(Clone)"));
 
         Engine.Reset();
         Hits(Foe("Other", 0f), 0).randlenght = 20f;
         Engine.Step();
         Assert.Null(GameObject.Find("Other"));
-        Assert.Null(GameObject.Find("Item"));
+        Assert.Null(GameObject.Find("Item(Clone)"));
     }
 
     [Fact]
@@ -107,8 +107,8 @@ public class EnemyTests : World
         Assert.Equal(10, stage.Orc.GetComponent<OrcMove>().health);
         Play("J");
         Assert.True(stage.Orc == null);
-        Assert.NotNull(GameObject.Find("Blood"));
-        Assert.NotNull(GameObject.Find("Potion"));
+        Assert.NotNull(GameObject.Find("Blood(Clone)"));
+        Assert.NotNull(GameObject.Find("Potion(Clone)"));
     }
 
     [Fact]
@@ -136,7 +136,7 @@ public class EnemyTests : World
         hits.TakeDamage(10);
         Play("-", "-");
         Assert.True(go == null);
-        Assert.NotNull(GameObject.Find("Potion"));
+        Assert.NotNull(GameObject.Find("Potion(Clone)"));
     }
 
     [Fact]
@@ -162,16 +162,16 @@ public class EnemyTests : World
         wizard.Player = 1 << Stage.PlayerLayer;
         Play("-:0.74");
         Assert.True(wizard.anim.GetBool("shoot"));
-        Assert.Equal(new Vector3(3f, 0.5f, 0f), GameObject.Find("Fireball").transform.position);
+        Assert.Equal(new Vector3(3f, 0.5f, 0f), GameObject.Find("Fireball(Clone)").transform.position);
         Play("-:0.6");
         Assert.Equal(70, Health);
-        Assert.Null(GameObject.Find("Fireball"));
+        Assert.Null(GameObject.Find("Fireball(Clone)"));
         ball.speed = 0f;
         ball.fireBallTime = 1f;
         Play("-:1.5");
-        Assert.NotNull(GameObject.Find("Fireball"));
+        Assert.NotNull(GameObject.Find("Fireball(Clone)"));
         Play("-:1");
-        Assert.Null(GameObject.Find("Fireball"));
+        Assert.Null(GameObject.Find("Fireball(Clone)"));
 
         wizard.TakeDamage(5);
         Assert.True(wizard.anim.GetBool("hurt"));
@@ -182,7 +182,7 @@ public class EnemyTests : World
         go.GetComponent<Enemyhealth>().TakeDamage(1);
         Play("-", "-");
         Assert.True(go == null);
-        Assert.NotNull(GameObject.Find("Potion"));
+        Assert.NotNull(GameObject.Find("Potion(Clone)"));
     }
 
     [Fact]
@@ -233,7 +233,7 @@ public class EnemyTests : World
         Play("-");
         Assert.True(go == null);
         Assert.Equal(1, hunter.ec.count);
-        Assert.NotNull(GameObject.Find("Potion"));
+        Assert.NotNull(GameObject.Find("Potion(Clone)"));
     }
 
     [Fact]
@@ -363,6 +363,6 @@ public class EnemyTests : World
         Assert.True(go == null);
         Assert.True(bomb.White.activeSelf);
         Assert.False(bomb.Thunder.activeSelf);
-        Assert.Equal(2f, GameObject.Find("BombSound").transform.position.x);
+        Assert.Equal(2f, GameObject.Find("BombSound(Clone)").transform.position.x);
     }
 }

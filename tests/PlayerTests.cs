@@ -3,7 +3,6 @@ using Xunit;
 
 public class PlayerTests : World
 {
-    float X => stage.Player.transform.position.x;
     int Stamina => stage.Health.currentStamina;
 
     [Fact]
@@ -61,7 +60,7 @@ public class PlayerTests : World
         int stamina = Stamina;
         Play("J");
         Assert.Equal(90, orc.health);
-        Assert.NotNull(GameObject.Find("Punch"));
+        Assert.NotNull(GameObject.Find("Punch(Clone)"));
         Assert.Equal(stamina - 10, Stamina);
         Assert.True(anim.GetBool("attack1"));
         Play("J", "J");
@@ -188,10 +187,10 @@ public class PlayerTests : World
         Assert.True(stage.Movement.enabled);
         Assert.Equal(Vector2.zero, body.velocity);
         Assert.Equal(3f, X, 0);
-        Assert.NotNull(GameObject.Find("echo3"));
+        Assert.NotNull(GameObject.Find("echo3(Clone)"));
         Play("-:1");
-        Assert.Null(GameObject.Find("echo1"));
-        Assert.Null(GameObject.Find("echo3"));
+        Assert.Null(GameObject.Find("echo1(Clone)"));
+        Assert.Null(GameObject.Find("echo3(Clone)"));
 
         Play("A", "-:1");
         stage.Health.currentStamina = 19;

@@ -38,6 +38,16 @@ public abstract class World
         return stage;
     }
 
+    // A root object at (x, y) with a box collider of that size.
+    protected static GameObject Thing(string name, float x, float y, float width, float height, bool trigger)
+    {
+        GameObject go = Stage.Make(name, null, x, y);
+        Stage.Solid(go, width, height, trigger);
+        return go;
+    }
+
+    protected float X => stage.Player.transform.position.x;
+
     protected static void Play(params string[] steps)
     {
         foreach (string step in steps)
