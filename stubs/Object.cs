@@ -182,7 +182,6 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool keptOnLoad;
-        internal bool inWorld = true;
 
         public Transform transform { get; }
         public string tag = "Untagged";

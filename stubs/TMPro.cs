@@ -7,9 +7,7 @@ namespace TMPro
 {
     public enum TextAlignmentOptions
     {
-        Left,
-        Center,
-        Right
+        Center
     }
 
     public class TextMeshProUGUI : MonoBehaviour
