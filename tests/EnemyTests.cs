@@ -11,11 +11,10 @@ public class EnemyTests : World
     // An object with a body, an Animator and a 1 x 1 trigger, on the enemies' layer.
     static GameObject Foe(string name, float x)
     {
-        GameObject go = Stage.Make(name, null, x, 0f);
+        GameObject go = Thing(name, x, 0f, 1f, 1f, true);
         go.layer = Stage.EnemyLayer;
         go.AddComponent<Rigidbody2D>();
         go.AddComponent<Animator>();
-        Stage.Solid(go, 1f, 1f, true);
         return go;
     }
 
