@@ -30,9 +30,11 @@ public class Enemy : MonoBehaviour {
     public GameObject potion;
     private float randomX;
     public float randlenght;
+    private Enemyhealth enemyhealth;
     void Start () {
         ob = GetComponent<Rigidbody2D>();
         anim = GetComponent<Animator>();
+        enemyhealth = GetComponent<Enemyhealth>();
     }
 
     void FixedUpdate()
@@ -62,6 +64,13 @@ public class Enemy : MonoBehaviour {
     // Update is called once per frame
     void Update () {
         
+        // Enemyhealth.TakeDamage sets its dazing to dazedtime + 1. Clamping it back takes that hit
+        // once, as in OrcMove.
+        if (enemyhealth.dazing > enemyhealth.dazedtime)
+        {
+            enemyhealth.dazing = enemyhealth.dazedtime;
+            TakeDamage(10);
+        }
         // The ±0.01 deadband keeps the facing direction from flipping on tiny velocities.
         if (aipath.desiredVelocity.x >= 0.01f)
         {

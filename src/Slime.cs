@@ -51,9 +51,8 @@ public class Slime : MonoBehaviour {
             alive = false;
             Instantiate(blood, ob.position, Quaternion.identity);
             Destroy(gameObject);
-            // A range of (1, 1) always returns 1, so a potion drops only when randlenght is below
-            // 1.
-            randomX = Random.Range(1f, 1f);
+            // A uniform roll in [0, 20], as for the other enemies.
+            randomX = Random.Range(0f, 20f);
             if (randomX > randlenght)
             {
                 Instantiate(potion, ob.position, Quaternion.identity);

@@ -2,13 +2,14 @@ using UnityEngine;
 
 
 /// <summary>
-/// Destroys the orc once it is out of health and the game clock has passed 2 seconds.
+/// Destroys the orc 2 seconds after it runs out of health.
 /// </summary>
 public class orger : MonoBehaviour {
 
     public int orchealth;
     Animator anim;
     private int deathtime = 2;
+    private float deadfor;
     void Start() {
         anim = GetComponent<Animator>();
     }
@@ -17,9 +18,9 @@ public class orger : MonoBehaviour {
         if (orchealth <= 0)
         {
             anim.SetBool("orcdeath", true);
-            // deathtime is compared with Time.time, which counts from game start, not from the
-            // moment of death.
-            if (deathtime < Time.time)
+            // deadfor counts the seconds since health reached 0.
+            deadfor += Time.deltaTime;
+            if (deathtime < deadfor)
             {
                 Destroy(gameObject);
             }

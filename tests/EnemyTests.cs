@@ -111,7 +111,7 @@ public class EnemyTests : World
     }
 
     [Fact]
-    public void SlimeAttacksTakesHitsNextFrameAndDropsBelowOne()
+    public void SlimeAttacksTakesHitsNextFrameAndMayDropAPotion()
     {
         Rig();
         GameObject go = Foe("Slime", 0.8f);
@@ -126,12 +126,16 @@ public class EnemyTests : World
         slime.delayAttack = 2f;
         slime.blood = Stage.Prefab("Blood");
         slime.potion = Stage.Prefab("Potion");
-        slime.randlenght = 0.5f;
+        slime.randlenght = 15f;
         Play("-:0.8");
         Assert.Equal(85, Health);
         hits.TakeDamage(10);
         Play("-");
         Assert.Equal(10, slime.health);
+        for (int i = 0; i < 80; i++)
+        {
+            Object.Instantiate(go).GetComponent<Slime>().health = 0;
+        }
         hits.TakeDamage(10);
         Play("-", "-");
         Assert.True(go == null);
@@ -206,6 +210,7 @@ public class EnemyTests : World
         hunter.ec = Stage.Make("Kills", null, 0f, 0f).AddComponent<enemycount>();
         hunter.potion = Stage.Prefab("Potion");
         hunter.randlenght = -1f;
+        Hits(go, 100);
         Play("-:1");
         Rigidbody2D ob = go.GetComponent<Rigidbody2D>();
         Assert.Equal(100f, ob.velocity.y, 1);
@@ -226,10 +231,13 @@ public class EnemyTests : World
         Play("-");
         Assert.True(go.GetComponent<Animator>().GetBool("orcatt"));
 
+        go.transform.position = new Vector3(1.5f, 0f, 0f);
+        Play("J");
+        Assert.Equal(10, hunter.health);
         ob.velocity = Vector2.zero;
-        hunter.TakeDamage(20);
-        Assert.Equal(new Vector2(-20f, 4f), ob.velocity);
-        Play("-");
+        hunter.TakeDamage(0);
+        Assert.Equal(new Vector2(20f, 4f), ob.velocity);
+        Play("-:0.6", "J", "-");
         Assert.True(go == null);
         Assert.Equal(1, hunter.ec.count);
         Assert.NotNull(GameObject.Find("Potion(Clone)"));
@@ -253,18 +261,19 @@ public class EnemyTests : World
     }
 
     [Fact]
-    public void OrgerDiesOnlyAfterTwoSecondsOfGameTime()
+    public void OrgerDiesTwoSecondsAfterThePunchThatKillsIt()
     {
-        GameObject go = Foe("Orger", 0f);
+        Rig();
+        GameObject go = Foe("Orger", 1.5f);
         orger orc = go.AddComponent<orger>();
-        orc.orchealth = 20;
-        Engine.Step();
-        orc.orctakedamage(20);
+        orc.orchealth = 10;
+        Play("-:3");
+        stage.Movement.Invoke("attackenemy", 0f);
+        Play("-:1.9");
         Assert.Equal(0, orc.orchealth);
-        Engine.Run(1f);
         Assert.True(go.GetComponent<Animator>().GetBool("orcdeath"));
         Assert.False(go == null);
-        Engine.Run(1.1f);
+        Play("-:0.2");
         Assert.True(go == null);
     }
 
