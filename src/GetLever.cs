@@ -8,6 +8,7 @@ public class getLever : MonoBehaviour
     private Inventory inventory;
     
     private Transform slot;
+    private int leverSlot;
     private GameObject Canvas;
     private Transform lever;
     public GameObject Lever;
@@ -23,12 +24,6 @@ public class getLever : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // loop to check weather any slot in inventory is full and the slot is lever or not
-        for(int i = 0; i < inventory.slots.Length; i ++){
-            // After this loop, slot is always the last Canvas child below slots.Length, so later
-            // checks look only at that child.
-            slot = Canvas.transform.GetChild(i);
-        }
     
         if(Input.GetKeyDown(KeyCode.P)  && haveLever){
             Debug.Log("Leevr");
@@ -38,10 +33,7 @@ public class getLever : MonoBehaviour
             gameObject.active = false;
 
             //Delete from inventory
-            for(int i = 0; i < inventory.slots.Length; i ++){
-                // Clears every slot, not only the lever slot.
-                inventory.isFull[i] = false;
-            }
+            inventory.isFull[leverSlot] = false;
         }      
     }
 
@@ -49,9 +41,11 @@ public class getLever : MonoBehaviour
     void OnTriggerEnter2D(Collider2D other) {
         if(other.CompareTag("Player")){
             for(int i = 0; i < inventory.slots.Length; i ++){
-                    // GetChild(0) on an empty slot throws, so isFull must be checked first; &&
-                    // short-circuits, so it is.
-                    if(inventory.isFull[i] && slot.transform.GetChild(0).tag == "lever"){
+                    // check weather the slot is full and holds the lever; GetChild(0) on an empty
+                    // slot throws, so isFull must be checked first; && short-circuits, so it is.
+                    if(inventory.isFull[i] && inventory.slots[i].transform.GetChild(0).tag == "lever"){
+                        slot = inventory.slots[i].transform;
+                        leverSlot = i;
                         haveLever = true;
                         break;
                     }
@@ -62,7 +56,9 @@ public class getLever : MonoBehaviour
     void OnTriggerStay2D(Collider2D other) {
         if(other.CompareTag("Player")){
             for(int i = 0; i < inventory.slots.Length; i ++){
-                    if(inventory.isFull[i] && slot.transform.GetChild(0).tag == "lever"){
+                    if(inventory.isFull[i] && inventory.slots[i].transform.GetChild(0).tag == "lever"){
+                        slot = inventory.slots[i].transform;
+                        leverSlot = i;
                         haveLever = true;
                         break;
                     }

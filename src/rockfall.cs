@@ -13,9 +13,9 @@ public class rockfall : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     { 
-        // Random.Range(int, int) excludes the maximum, so with 5 children only indices 0 to 3 are
-        // picked and the last child never falls.
-        maxChild = gameObject.transform.childCount - 1;
+        // Random.Range(int, int) excludes the maximum, so every child from 0 to childCount - 1 can
+        // fall.
+        maxChild = gameObject.transform.childCount;
     }
 
     // Update is called once per frame

@@ -39,9 +39,8 @@ public class thunder : MonoBehaviour {
                     thunderLightning[i] = false;
                     StartCoroutine(timeDisactive());
                 }
-                // Index 9 ends the sequence, so the cycle only restarts when there are at least
-                // ten lights.
-                if(i == 9&& timeDelay <= firstimeDelay - i*0.3)
+                // The last light ends the sequence, and the cycle restarts after it.
+                if(i == thunderLight.Length - 1&& timeDelay <= firstimeDelay - i*0.3)
                 {
                     x = i;
                     thunderLightning[i] = false;

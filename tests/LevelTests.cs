@@ -85,22 +85,31 @@ public class LevelTests : World
     }
 
     [Fact]
-    public void RocksFallFromAnyChildButTheLast()
+    public void RocksFallFromEveryChild()
     {
         GameObject rocks = Stage.Make("Rocks", null, 0f, 10f);
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < 2; i++)
         {
             Stage.Make("Rock" + i, rocks, i, 0f).AddComponent<Rigidbody2D>().isKinematic = true;
         }
         rocks.AddComponent<rockfall>();
-        Engine.Run(1.1f);
-        GameObject rock = GameObject.Find("Rock0(Clone)") ?? GameObject.Find("Rock1(Clone)");
-        Assert.Null(GameObject.Find("Rock2(Clone)"));
-        Assert.Equal(rock.name == "Rock0(Clone)" ? 0f : 1f, rock.transform.position.x);
-        Assert.False(rock.GetComponent<Rigidbody2D>().isKinematic);
-        Assert.NotNull(rock.GetComponent<ObjectSelfDestroy>());
-        Engine.Run(3.1f);
-        Assert.True(rock == null);
+        bool[] fell = new bool[2];
+        for (int n = 0; n < 30; n++)
+        {
+            Engine.Run(1f);
+            for (int i = 0; i < 2; i++)
+            {
+                GameObject rock = GameObject.Find("Rock" + i + "(Clone)");
+                if (rock != null)
+                {
+                    fell[i] = true;
+                    Assert.Equal((float)i, rock.transform.position.x);
+                    Assert.False(rock.GetComponent<Rigidbody2D>().isKinematic);
+                    Assert.NotNull(rock.GetComponent<ObjectSelfDestroy>());
+                }
+            }
+        }
+        Assert.Equal(new[] { true, true }, fell);
     }
 
     [Fact]
@@ -198,35 +207,44 @@ public class LevelTests : World
     }
 
     [Fact]
-    public void InventoryTakesItemsIntoFreeSlotsAndTheLeverIsPlaced()
+    public void InventoryTakesItemsIntoFreeSlotsAndTheLeverIsPlacedFromItsSlot()
     {
         Rig();
+        Inventory inventory = stage.Player.GetComponent<Inventory>();
+        inventory.slots = new GameObject[] { inventory.slots[0], Stage.Make("Slot2", stage.Canvas, 0f, 0f) };
+        inventory.isFull = new bool[2];
         GameObject button = Stage.Prefab("LeverButton");
         button.tag = "lever";
-        PickUp[] items = new PickUp[2];
-        for (int i = 0; i < 2; i++)
+        PickUp[] items = new PickUp[3];
+        for (int i = 0; i < 3; i++)
         {
             items[i] = Thing("Item" + i, 5f + 5 * i, 0f, 0.5f, 0.5f, true).AddComponent<PickUp>();
-            items[i].itemButton = button;
+            items[i].itemButton = i == 0 ? button : Stage.Prefab("Gem" + i);
             items[i].PickupSound = items[i].gameObject.AddComponent<AudioSource>();
         }
-        GameObject place = Thing("LeverPlace", 15f, 0f, 1f, 1f, true);
+        GameObject place = Thing("LeverPlace", 20f, 0f, 1f, 1f, true);
         getLever placing = place.AddComponent<getLever>();
-        placing.Lever = Stage.Make("Lever", null, 15f, 1f);
+        placing.Lever = Stage.Make("Lever", null, 20f, 1f);
         placing.Lever.SetActive(false);
-        Inventory inventory = stage.Player.GetComponent<Inventory>();
         Player = new Vector3(5f, 0f, 0f);
         Play("-");
         Assert.True(items[0] == null && items[0].PickupSound.isPlaying && inventory.isFull[0]);
         Assert.NotNull(GameObject.Find("Canvas/Slot/LeverButton(Clone)"));
         Player = new Vector3(10f, 0f, 0f);
         Play("-");
-        Assert.False(items[1] == null);
         Player = new Vector3(15f, 0f, 0f);
+        Play("-");
+        Assert.False(items[2] == null);
+        Player = new Vector3(20f, 0f, 0f);
         Play("-", "P", "-");
         Assert.Null(GameObject.Find("Canvas/Slot/LeverButton(Clone)"));
         Assert.True(placing.Lever.activeSelf);
         Assert.False(place.activeSelf || inventory.isFull[0]);
+        Assert.True(inventory.isFull[1]);
+        Player = new Vector3(15f, 0f, 0f);
+        Play("-");
+        Assert.NotNull(GameObject.Find("Canvas/Slot/Gem2(Clone)"));
+        Assert.NotNull(GameObject.Find("Canvas/Slot2/Gem1(Clone)"));
     }
 
     [Fact]
@@ -325,9 +343,9 @@ public class LevelTests : World
     public void ThunderFlashesInTurnAndStartsAgain()
     {
         thunder storm = Stage.Make("Storm", null, 0f, 0f).AddComponent<thunder>();
-        storm.thunderLight = new GameObject[10];
-        storm.thunderLightning = new bool[10];
-        for (int i = 0; i < 10; i++)
+        storm.thunderLight = new GameObject[4];
+        storm.thunderLightning = new bool[4];
+        for (int i = 0; i < 4; i++)
         {
             storm.thunderLight[i] = Stage.Make("Light" + i, null, 0f, 0f);
             storm.thunderLightning[i] = true;
@@ -337,10 +355,10 @@ public class LevelTests : World
         Assert.True(storm.thunderLight[0].activeSelf && !storm.thunderLight[1].activeSelf);
         Engine.Run(0.34f);
         Assert.True(storm.thunderLight[1].activeSelf && !storm.thunderLight[0].activeSelf);
-        Engine.Run(2.6f);
-        Assert.False(storm.thunderLightning[9]);
+        Engine.Run(0.6f);
+        Assert.True(storm.thunderLight[3].activeSelf && !storm.thunderLightning[3]);
         Engine.Run(6f);
-        Assert.True(storm.thunderLightning[9] && !storm.thunderLightning[0]);
+        Assert.True(storm.thunderLightning[3] && !storm.thunderLightning[0]);
     }
 
     [Fact]
