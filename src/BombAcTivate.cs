@@ -87,9 +87,13 @@ public class BombAcTivate : MonoBehaviour
 		NewScore = movement.TimeCount;
 		yield return new WaitForSeconds(0.1f);
 		// The new time is kept if it is lower than any of the five stored scores; a lower time
-		// counts as better.
+		// counts as better. A slower run leaves 9999, so the last run's time is not placed again.
 		if(NewScore < ScoreBoard.oldscore1 || NewScore < ScoreBoard.oldscore2 || NewScore < ScoreBoard.oldscore3 || NewScore < ScoreBoard.oldscore4 || NewScore < ScoreBoard.oldscore5){
 			ScoreBoard.oldscore = NewScore;
+		}
+		else
+		{
+			ScoreBoard.oldscore = 9999;
 		}
 		yield return new WaitForSeconds(4f);
 		// Statics are set after LoadScene; the load completes at frame end, so the next scene

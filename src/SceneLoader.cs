@@ -78,8 +78,8 @@ public class Sceneloader : MonoBehaviour
 
     public void stagePlus()
     {
-        // Like stageMinus, this acts only when the stage is above 0, so a stage of 0 stays 0.
-        if (gamemaster.stage > 0)
+        // Unlike stageMinus, this raises the stage from 0 too.
+        if (gamemaster.stage >= 0)
         {
             gamemaster.stage++;
         }

@@ -40,18 +40,17 @@ public class ScoreBoard : MonoBehaviour
     void Start()
     {
         // A new time is inserted once per run. Its slot is the one whose time is larger while the
-        // slot above is smaller, and every lower entry shifts down by one.
+        // slot above is smaller or equal, so an equal time goes just after the one already there,
+        // and every lower entry shifts down by one.
         if (CheckingScore == true)
         {
-            // The comparisons are strict, so a time equal to a neighbouring entry matches no
-            // branch and is not inserted.
-            if (oldscore5 > oldscore && oldscore5 > 0 && oldscore4 < oldscore)
+            if (oldscore5 > oldscore && oldscore5 > 0 && oldscore4 <= oldscore)
             {
                 name5 = Name.name; 
                 oldscore5 = oldscore;
                 Debug.Log("ISCHANG5");
             }
-            else if (oldscore4 > oldscore && oldscore4 > 0 && oldscore3 < oldscore)
+            else if (oldscore4 > oldscore && oldscore4 > 0 && oldscore3 <= oldscore)
             {
                 name5 = name4;
                 oldscore5 = oldscore4;
@@ -59,7 +58,7 @@ public class ScoreBoard : MonoBehaviour
                 oldscore4 = oldscore;
                 Debug.Log("ISCHANG4");
             }
-            else if (oldscore3 > oldscore && oldscore3 > 0 && oldscore2 < oldscore)
+            else if (oldscore3 > oldscore && oldscore3 > 0 && oldscore2 <= oldscore)
             {
                 name5 = name4;
                 oldscore5 = oldscore4;
@@ -69,7 +68,7 @@ public class ScoreBoard : MonoBehaviour
                 oldscore3 = oldscore;
                 Debug.Log("ISCHANG3");
             }
-            else if (oldscore2 > oldscore && oldscore2 > 0 && oldscore1 < oldscore)
+            else if (oldscore2 > oldscore && oldscore2 > 0 && oldscore1 <= oldscore)
             {
                 name5 = name4;
                 oldscore5 = oldscore4;

@@ -13,7 +13,7 @@ public class BuildTests : World
         Assert.Equal('7', digits.Validate(ref text, ref pos, '7'));
         Assert.Equal(3, pos);
         Assert.Equal((char)0, digits.Validate(ref text, ref pos, 'a'));
-        Assert.Equal(("12", 3), (text, pos));
+        Assert.Equal(("127", 3), (text, pos));
     }
 
     [Fact]

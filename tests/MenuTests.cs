@@ -39,9 +39,11 @@ public class MenuTests : World
         }
 
         menu.stagePlus();
+        Assert.Equal(1, gamemaster.stage);
+        menu.stageMinus();
         menu.stageMinus();
         Assert.Equal(0, gamemaster.stage);
-        gamemaster.stage = 1;
+        menu.stagePlus();
         menu.stagePlus();
         Assert.Equal(2, gamemaster.stage);
         menu.stageMinus();
@@ -190,6 +192,7 @@ public class MenuTests : World
         Assert.Equal((9, 999, 3, true), (Scene, gamemaster.stage, Soundtrack.isPlayingSound, ScoreBoard.CheckingScore));
 
         ClearBoard(50f);
+        ScoreBoard.oldscore = 50f;
         Engine.Reset();
         Stage.Make("Bomb", null, 0f, 0f).AddComponent<BombAcTivate>();
         Stage.Make("Player", null, 0f, 0f);
@@ -238,14 +241,14 @@ public class MenuTests : World
         ScoreBoard.CheckingScore = true;
         Stage.Make("Board", null, 0f, 0f).AddComponent<ScoreBoard>();
         Engine.Step();
-        Assert.Equal((30f, 40f), (ScoreBoard.oldscore3, ScoreBoard.oldscore4));
+        Assert.Equal((30f, 30f, "Ann", 40f), (ScoreBoard.oldscore3, ScoreBoard.oldscore4, ScoreBoard.name4, ScoreBoard.oldscore5));
 
         saving.saveScore();
         ClearBoard(0f);
         Saving.save = 0;
         Stage.Make("Saving", null, 0f, 0f).AddComponent<Saving>();
         Engine.Step();
-        Assert.Equal((20f, "Ann", 9999f), (ScoreBoard.oldscore2, ScoreBoard.name2, ScoreBoard.oldscore5));
+        Assert.Equal((20f, "Ann", 40f), (ScoreBoard.oldscore2, ScoreBoard.name2, ScoreBoard.oldscore5));
     }
 
     [Fact]
