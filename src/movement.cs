@@ -446,8 +446,8 @@ public class movement : MonoBehaviour
 
         }
 
-        // Running at or below 10 stamina while carrying drops the box in place with no force and
-        // plays the tired pose.
+        // Running at or below 10 stamina while carrying drops the box in place with no force, plays
+        // the tired pose and gives the dash back, as a throw does.
         if (canhold == false && PH.currentStamina <= 10 && box)
         {
             boxRB.AddForce(transform.right * 0f, ForceMode2D.Impulse);
@@ -459,6 +459,7 @@ public class movement : MonoBehaviour
 
             box = null;
             holdpoint.GetChild(0).parent = null;
+            GameObject.Find("Direction[followingToPlayer]&Dash").GetComponent<DetectDirectionFollowPlayerThatMakesPlayerDash>().enabled = true;
 
 
             

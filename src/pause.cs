@@ -55,6 +55,8 @@ public class pause : MonoBehaviour
 
     public void exitgame()
     {
+        // Leaving ends the pause, so the first Escape in the next level pauses.
+        resume();
         gamemaster.stage++;
         Soundtrack.isPlayingSound = 0;
         SceneManager.LoadScene(0);

@@ -152,6 +152,9 @@ public class PlayerTests : World
         Vector3 dropped = stage.Box.transform.position;
         Play("D:0.2");
         Assert.Equal(dropped, stage.Box.transform.position);
+        stage.Health.currentStamina = 100;
+        Play("Space");
+        Assert.Equal(new Vector2(20f, 0f), body.velocity);
     }
 
     [Fact]
@@ -279,11 +282,15 @@ public class PlayerTests : World
         Assert.True(X > x);
         Assert.True(movement.TimeCounting);
 
+        Play("Escape");
         movement.TimeEndStage = 40;
         Soundtrack.isPlayingSound = 3;
         pausing.exitgame();
         Play("-");
         Assert.Equal((1, 0, 40), (gamemaster.stage, Soundtrack.isPlayingSound, movement.TimeCount));
         Assert.Equal(0, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
+        Rig();
+        Play("Escape");
+        Assert.True(GameObject.Find("Canvas/Pause").GetComponent<pause>().pauseMenuUI.activeSelf);
     }
 }
