@@ -135,11 +135,13 @@ public class DetectDirectionFollowPlayerThatMakesPlayerDash : MonoBehaviour
 
     /// <summary>
     /// Disables movement for about 0.15 s so its input cannot override the dash velocity, and
-    /// leaves three after-images 0.05 s and 0.1 s apart, each removed after 1 s.
+    /// leaves three after-images 0.05 s and 0.1 s apart, each removed after 1 s. The cooldown is
+    /// set as the dash starts, so Space cannot start another dash while this one runs.
     /// </summary>
     IEnumerator DashEcho()
     {
         CountingDown = true;
+        DashTime = StatDashTime;
         PlayerToFollow.GetComponent<movement>().enabled = false;
 
         Destroy(Instantiate(echo1, PlayerToFollow.transform.position, echo1.transform.rotation), 1);

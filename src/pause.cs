@@ -57,11 +57,10 @@ public class pause : MonoBehaviour
     {
         // Leaving ends the pause, so the first Escape in the next level pauses.
         resume();
-        gamemaster.stage++;
         Soundtrack.isPlayingSound = 0;
         SceneManager.LoadScene(0);
-        // The checks read the stage after the increment. A stage of 0 on entry becomes 1 and
-        // restores TimeCount from TimeEndStage.
+        // The checks read the stage before the increment: leaving the first stage clears the time,
+        // leaving the second restores the time the first stage ended with.
         if (gamemaster.stage == 0)
         {
             movement.TimeCount = 0;
@@ -70,5 +69,6 @@ public class pause : MonoBehaviour
         {
             movement.TimeCount = movement.TimeEndStage;
         }
+        gamemaster.stage++;
     }
 }

@@ -49,8 +49,7 @@ public class playerhealth : MonoBehaviour
         // hit.
         nowinvi -= Time.deltaTime;
 
-        // Health is clamped only once per frame, so healthgain can show an overfilled bar for that
-        // one frame.
+        // Health is also clamped once per frame.
         if ((currentHealth >= maxHealth))
         {
             currentHealth = maxHealth;
@@ -109,7 +108,8 @@ public class playerhealth : MonoBehaviour
 
     public void healthgain(int health)
     {
-        currentHealth += health;
+        // Healing stops at maxHealth, so the bar is never set above it.
+        currentHealth = Mathf.Min(currentHealth + health, maxHealth);
         HB.SetHealth(currentHealth);
     }
 
@@ -117,11 +117,10 @@ public class playerhealth : MonoBehaviour
     {
         if (stamregen == true)
         {
-            // Adds stamregening once every stamregendelay seconds. The cap below applies only on
-            // frames without a tick, so stamina can briefly go over maxStamina.
+            // Adds stamregening once every stamregendelay seconds, up to maxStamina.
             if (nowstamregen < Time.time)
             {
-                currentStamina += stamregening;
+                currentStamina = Mathf.Min(currentStamina + stamregening, maxStamina);
                 
                 nowstamregen = Time.time + stamregendelay;
                 SB.SetStamina(currentStamina);       

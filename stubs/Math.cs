@@ -220,6 +220,11 @@ namespace UnityEngine
             return value < min ? min : value > max ? max : value;
         }
 
+        public static int Min(int a, int b)
+        {
+            return a < b ? a : b;
+        }
+
         public static float Atan2(float y, float x)
         {
             return (float)Math.Atan2(y, x);

@@ -186,6 +186,8 @@ public class PlayerTests : World
         Assert.Equal(stamina - 20, Stamina);
         Assert.True(stage.Dash.GetComponent<AudioSource>().isPlaying);
         Assert.False(stage.Movement.enabled);
+        Play("-:0.06", "Space");
+        Assert.Equal(stamina - 20, Stamina);
         Play("-:0.2");
         Assert.True(stage.Movement.enabled);
         Assert.Equal(Vector2.zero, body.velocity);
@@ -287,7 +289,7 @@ public class PlayerTests : World
         Soundtrack.isPlayingSound = 3;
         pausing.exitgame();
         Play("-");
-        Assert.Equal((1, 0, 40), (gamemaster.stage, Soundtrack.isPlayingSound, movement.TimeCount));
+        Assert.Equal((1, 0, 0), (gamemaster.stage, Soundtrack.isPlayingSound, movement.TimeCount));
         Assert.Equal(0, UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex);
         Rig();
         Play("Escape");
