@@ -26,7 +26,7 @@ public class Sceneloader : MonoBehaviour
     }
     public void LoadState2()
     {
-        SceneManager.LoadScene(4);
+        SceneManager.LoadScene(3);
         Time.timeScale = 1f;
     }
     public void LoadState3()

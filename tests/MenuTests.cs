@@ -26,7 +26,7 @@ public class MenuTests : World
         var loads = new (Action load, int scene, bool level)[]
         {
             (menu.LoadSelect, 1, false), (menu.LoadNextScene, 2, false), (menu.LoadMainmenu, 0, false),
-            (menu.LoadState1, 2, true), (menu.LoadState2, 4, true), (menu.LoadState3, 4, true),
+            (menu.LoadState1, 2, true), (menu.LoadState2, 3, true), (menu.LoadState3, 4, true),
             (menu.LoadEndless, 5, true), (menu.LoadCutScene, 7, true), (menu.LoadHelp, 8, false),
             (menu.LoadEndCutScene, 9, true),
         };
