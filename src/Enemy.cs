@@ -31,6 +31,7 @@ public class Enemy : MonoBehaviour {
     private float randomX;
     public float randlenght;
     private Enemyhealth enemyhealth;
+    private bool alive = true;
     void Start () {
         ob = GetComponent<Rigidbody2D>();
         anim = GetComponent<Animator>();
@@ -47,16 +48,18 @@ public class Enemy : MonoBehaviour {
         }
         // The attack check runs even while dazed, so the attack animation can still trigger.
         attacking();
-        if (health <= 0)
+        if (health <= 0 && alive == true)
         {
+            // The flag keeps a later fixed step of the same frame from dropping and counting again
+            // before Destroy completes at frame end.
+            alive = false;
             Destroy(gameObject);
             randomX = Random.Range(0f, 20f);
             if (randomX > randlenght)
             {
                 Instantiate(potion, ob.position, Quaternion.identity);
             }
-            // The kill counter is raised on the step health reaches zero. Destroy completes at
-            // frame end.
+            // The kill counter is raised once, on the step health reaches zero.
             ec.count += 1;
         }
     }
