@@ -7,8 +7,7 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class BOMBFADING : MonoBehaviour
 {  
-    BOMBFADING enemyhealth;
-    Enemyhealth enemy;
+    Enemyhealth enemyhealth;
     public static gamemaster gamemaster;
     public GameObject White;
     public GameObject Thunder;
@@ -25,8 +24,7 @@ public class BOMBFADING : MonoBehaviour
     {
         anim = gameObject.GetComponent<Animator>();
 
-        enemy = gameObject.GetComponent<Enemyhealth>();
-        enemyhealth = GetComponent<BOMBFADING>();
+        enemyhealth = gameObject.GetComponent<Enemyhealth>();
     }
 
     // Update is called once per frame
@@ -46,8 +44,8 @@ public class BOMBFADING : MonoBehaviour
         }
 
         // As in Wizard_Move, clamping Enemyhealth's dazing makes each hit cost exactly 10.
-        if(enemy.dazing > enemy.dazedtime){
-            enemy.dazing = enemy.dazedtime;
+        if(enemyhealth.dazing > enemyhealth.dazedtime){
+            enemyhealth.dazing = enemyhealth.dazedtime;
             health -= 10;
         }
     }
