@@ -18,7 +18,7 @@ public class BombAcTivate : MonoBehaviour
     private GameObject Player;
 
     public static float NewScore;
-    int a1;
+    int blinkStep;
 
     public static gamemaster gamemaster;
     
@@ -39,32 +39,32 @@ public class BombAcTivate : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // a1 steps 1 to 3 every 0.5 s after a first 1 s delay; at 4 it resets to 0 and restarts
-        // the cycle, so b1 to b3 blink in a loop.
-        if (a1 == 1)
+        // blinkStep steps 1 to 3 every 0.5 s after a first 1 s delay; at 4 it resets to 0 and
+        // restarts the cycle, so b1 to b3 blink in a loop.
+        if (blinkStep == 1)
         {
             b1.active = true;
             b2.active = false;
             b3.active = false;
         }
 
-        if (a1 == 2)
+        if (blinkStep == 2)
         {
             b2.active = true;
             b1.active = false;
             b3.active = false;
         }
 
-        if (a1 == 3)
+        if (blinkStep == 3)
         {
             b3.active = true;
             b1.active = false;
             b2.active = false;
         }
 
-        if(a1 == 4)
+        if(blinkStep == 4)
         {
-            a1 = 0;
+            blinkStep = 0;
             StartCoroutine(wait());
         }
     }
@@ -72,13 +72,13 @@ public class BombAcTivate : MonoBehaviour
     IEnumerator wait()
     {
         yield return new WaitForSeconds(1);
-        a1 = 1;
+        blinkStep = 1;
         yield return new WaitForSeconds(0.5f);
-        a1 = 2;
+        blinkStep = 2;
         yield return new WaitForSeconds(0.5f);
-        a1 = 3;
+        blinkStep = 3;
         yield return new WaitForSeconds(0.5f);
-        a1 = 4;
+        blinkStep = 4;
     }
 
 	IEnumerator waitToChangeScene () {

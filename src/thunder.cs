@@ -11,11 +11,11 @@ public class thunder : MonoBehaviour {
     public bool[] thunderLightning;
     private bool isLightning = true;
     public float timeDelay;
-    private float firstimeDelay;
-    private int x;
+    private float firstTimeDelay;
+    private int lastLight;
     // Use this for initialization
     void Start () {
-        firstimeDelay = timeDelay;
+        firstTimeDelay = timeDelay;
         for (int i = 0; i < thunderLight.Length; i++)
         {
             thunderLight[i].active = false;
@@ -32,17 +32,17 @@ public class thunder : MonoBehaviour {
                 
                 // Light i turns on 0.3 s after light i - 1. For example, with timeDelay 5, light 3
                 // fires when 4.1 s remain.
-                if(timeDelay <= firstimeDelay - i*0.3 && thunderLightning[i])
+                if(timeDelay <= firstTimeDelay - i*0.3 && thunderLightning[i])
                 {
-                    x = i;
+                    lastLight = i;
                     thunderLight[i].active = true;
                     thunderLightning[i] = false;
                     StartCoroutine(timeDisactive());
                 }
                 // The last light ends the sequence, and the cycle restarts after it.
-                if(i == thunderLight.Length - 1&& timeDelay <= firstimeDelay - i*0.3)
+                if(i == thunderLight.Length - 1&& timeDelay <= firstTimeDelay - i*0.3)
                 {
-                    x = i;
+                    lastLight = i;
                     thunderLightning[i] = false;
                     isLightning = !isLightning;
                     StartCoroutine(timecount());
@@ -58,13 +58,13 @@ public class thunder : MonoBehaviour {
     IEnumerator timecount()
     {
         yield return new WaitForSeconds(0.8f);
-        if(thunderLightning[x] == false)
+        if(thunderLightning[lastLight] == false)
         {
-            thunderLight[x].active = false;
+            thunderLight[lastLight].active = false;
         }
-        yield return new WaitForSeconds(firstimeDelay);
+        yield return new WaitForSeconds(firstTimeDelay);
         isLightning = !isLightning;
-        timeDelay = firstimeDelay;
+        timeDelay = firstTimeDelay;
 
         for (int i = 0; i < thunderLight.Length; i++)
         {
@@ -72,14 +72,14 @@ public class thunder : MonoBehaviour {
         }
     }
     /// <summary>
-    /// x is shared, so this turns off whichever light was most recently recorded, not necessarily
-    /// the one that started it.
+    /// lastLight is shared, so this turns off whichever light was most recently recorded, not
+    /// necessarily the one that started it.
     /// </summary>
     IEnumerator timeDisactive()
     {
         
         yield return new WaitForSeconds(0.2f);
-        thunderLight[x].active = false;
+        thunderLight[lastLight].active = false;
 
     }
 }
