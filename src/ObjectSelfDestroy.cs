@@ -8,10 +8,10 @@ using UnityEngine;
 public class ObjectSelfDestroy : MonoBehaviour
 {
     private void Start() {
-        StartCoroutine(aw());
+        StartCoroutine(destroyLater());
     }
 
-    IEnumerator aw(){
+    IEnumerator destroyLater(){
         yield return new WaitForSeconds(3f);
         Destroy(this.gameObject);
         Debug.Log("sad");
