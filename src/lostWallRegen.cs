@@ -6,8 +6,7 @@ using UnityEngine;
 public class lostWallRegen : MonoBehaviour {
 
     GameObject lostWallGroup;
-    private GameObject lostwallcoppy;
-    private GameObject lostwallcoppyTrue;
+    private GameObject lostWallCopy;
 
     // Use this for initialization
     void Start () {
@@ -17,8 +16,8 @@ public class lostWallRegen : MonoBehaviour {
 
         // Returns one object with the tag. If several are tagged lostWall, there is no telling
         // which one is returned.
-        lostwallcoppyTrue = GameObject.FindGameObjectWithTag("lostWall").gameObject;
-        lostwallcoppyTrue.active = false;
+        lostWallCopy = GameObject.FindGameObjectWithTag("lostWall");
+        lostWallCopy.active = false;
     }
 	
 	// Update is called once per frame
@@ -31,8 +30,8 @@ public class lostWallRegen : MonoBehaviour {
         if (collision.CompareTag("Player"))
         {
             // The tag is cleared so a later lookup for lostWall does not find this wall again.
-            lostwallcoppyTrue.tag = "Untagged";
-            lostwallcoppyTrue.active = true;
+            lostWallCopy.tag = "Untagged";
+            lostWallCopy.active = true;
             Destroy(gameObject);
         }
        
