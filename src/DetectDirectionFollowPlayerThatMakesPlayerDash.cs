@@ -80,7 +80,7 @@ public class DetectDirectionFollowPlayerThatMakesPlayerDash : MonoBehaviour
                 StartCoroutine(DashEcho());
             }
         }
-        else if (IsFacingLeft && (Input.GetKeyDown(KeyCode.Space)))
+        else if (IsFacingLeft && Input.GetKeyDown(KeyCode.Space))
         {
             if (DashTime <= 0 && move.PH.currentStamina >= 20)
             {

@@ -54,7 +54,7 @@ public class OrcMove : MonoBehaviour {
     {
         // Enemyhealth.TakeDamage sets its dazing to dazedtime + 1, so a value above dazedtime
         // marks a hit routed through Enemyhealth. Clamping it back makes this run once per hit.
-        if ((enemyhealth.dazing) > (enemyhealth.dazedtime))
+        if (enemyhealth.dazing > enemyhealth.dazedtime)
         {
             sound2.Play();
             enemyhealth.dazing = enemyhealth.dazedtime;

@@ -76,7 +76,7 @@ public class Slime : MonoBehaviour {
         }
         // Enemyhealth.TakeDamage sets dazing to dazedtime + 1. Clamping it back consumes that hit
         // once and applies a fixed 10 damage.
-        if ((enemyhealth.dazing) > (enemyhealth.dazedtime))
+        if (enemyhealth.dazing > enemyhealth.dazedtime)
         {
             enemyhealth.dazing = enemyhealth.dazedtime;
             dazing = dazedtime;

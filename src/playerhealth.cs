@@ -50,7 +50,7 @@ public class playerhealth : MonoBehaviour
         nowinvi -= Time.deltaTime;
 
         // Health is also clamped once per frame.
-        if ((currentHealth >= maxHealth))
+        if (currentHealth >= maxHealth)
         {
             currentHealth = maxHealth;
         }
