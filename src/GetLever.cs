@@ -10,7 +10,6 @@ public class getLever : MonoBehaviour
     private Transform slot;
     private int leverSlot;
     private GameObject Canvas;
-    private Transform lever;
     public GameObject Lever;
     private bool haveLever;
     // Start is called before the first frame update
@@ -27,8 +26,7 @@ public class getLever : MonoBehaviour
     
         if(Input.GetKeyDown(KeyCode.P)  && haveLever){
             Debug.Log("Leevr");
-            lever = slot.transform.GetChild(0);
-            Destroy(lever.gameObject);
+            Destroy(slot.GetChild(0).gameObject);
             Lever.active = true;
             gameObject.active = false;
 
