@@ -3,16 +3,16 @@ using TMPro;
 
 public class Times : MonoBehaviour
 {
-    TextMeshProUGUI textDisPlay;
+    TextMeshProUGUI textDisplay;
     void Start()
     {
-        textDisPlay = GetComponent<TextMeshProUGUI>();
+        textDisplay = GetComponent<TextMeshProUGUI>();
     }
 
     // Update is called once per frame
     void Update()
     {
         // Rewritten every frame, so a TimeCount of 12 shows as "Time:12s".
-        textDisPlay.text = "Time:" + movement.TimeCount.ToString() + "s";
+        textDisplay.text = "Time:" + movement.TimeCount.ToString() + "s";
     }
 }

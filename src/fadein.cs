@@ -12,14 +12,14 @@ public class fadein : MonoBehaviour
     public GameObject menu;
     void Start(){
         menu.active = false;
-        StartCoroutine(menue());
+        StartCoroutine(showMenu());
     }
 
     void Update(){
 
     }
 
-    IEnumerator menue(){
+    IEnumerator showMenu(){
         yield return new WaitForSeconds(2);
         menu.active = true;
     }
